@@ -30,9 +30,9 @@ namespace LannoTec
                 // FastZip takes a regular expression, not a wildcard; "*.*" becomes empty, which
                 // matches every file.
                 if (Filter == "*.*") Filter = "";
-                // Removing the dot turns "*.txt" into "*txt" as a regex pattern; other wildcard
-                // forms are passed through unchanged.
-                if (Filter.StartsWith("*.")) Filter = Filter.Remove(1,1);
+                // "*.txt" becomes the regex "\.txt$"; other wildcard forms are passed through
+                // unchanged.
+                if (Filter.StartsWith("*.")) Filter = @"\." + Filter.Substring(2) + "$";
 
                 ICSharpCode.SharpZipLib.Zip.FastZip sharpZipLibCompressor = new ICSharpCode.SharpZipLib.Zip.FastZip();
                 sharpZipLibCompressor.CreateZip(ZipFile, SrcDir, Recurse, Filter);
