@@ -1,0 +1,118 @@
+// Stands in for DevExpress WinForms (DevExpress.XtraEditors list box): a WinForms list box that
+// paints each item itself, asking CustomItemDisplayText for the text and DrawItem for the font and
+// colours. Only the members the project's code calls, written from those callers.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.ViewInfo;
+
+namespace DevExpress.XtraEditors
+{
+    public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
+
+    public delegate void CustomItemDisplayTextEventHandler(object sender, CustomItemDisplayTextEventArgs e);
+
+    public class ListBoxDrawItemEventArgs : EventArgs
+    {
+        public ListBoxDrawItemEventArgs(object aItem, DrawItemState aState, AppearanceObject aAppearance)
+        {
+            Item = aItem;
+            State = aState;
+            Appearance = aAppearance;
+        }
+
+        public object Item { get; private set; }
+        public DrawItemState State { get; private set; }
+
+        /// <summary>
+        /// The font and colours the item is painted with once the handlers return.
+        /// </summary>
+        public AppearanceObject Appearance { get; private set; }
+    }
+
+    public class CustomItemDisplayTextEventArgs : EventArgs
+    {
+        public CustomItemDisplayTextEventArgs(int aIndex, string aDisplayText)
+        {
+            Index = aIndex;
+            DisplayText = aDisplayText;
+        }
+
+        public int Index { get; private set; }
+        public string DisplayText { get; set; }
+    }
+
+    public class ListBoxControl : ListBox, ISupportInitialize
+    {
+        public ListBoxControl()
+        {
+            DrawMode = DrawMode.OwnerDrawFixed;
+        }
+
+        public new event ListBoxDrawItemEventHandler DrawItem;
+        public event CustomItemDisplayTextEventHandler CustomItemDisplayText;
+
+        public void BeginInit() {}
+
+        public void EndInit() {}
+
+        public BaseListBoxViewInfo GetViewInfo()
+        {
+            return new BaseListBoxViewInfo(this);
+        }
+
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            if (e.Index < 0 || e.Index >= Items.Count)
+                return;
+
+            object item = Items[e.Index];
+            var textArgs = new CustomItemDisplayTextEventArgs(e.Index, GetItemText(item));
+            if (CustomItemDisplayText != null)
+                CustomItemDisplayText(this, textArgs);
+
+            var appearance = new AppearanceObject {Font = e.Font, ForeColor = e.ForeColor, BackColor = e.BackColor};
+            if (DrawItem != null)
+                DrawItem(this, new ListBoxDrawItemEventArgs(item, e.State, appearance));
+
+            using (var back = new SolidBrush(appearance.BackColor))
+                e.Graphics.FillRectangle(back, e.Bounds);
+            TextRenderer.DrawText(e.Graphics, textArgs.DisplayText, appearance.Font, e.Bounds, appearance.ForeColor,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    public class BaseListBoxViewInfo
+    {
+        private readonly ListBox m_listBox;
+
+        internal BaseListBoxViewInfo(ListBox aListBox)
+        {
+            m_listBox = aListBox;
+        }
+
+        /// <summary>
+        /// The item under a point in the list box's client space, or null over empty space.
+        /// </summary>
+        public ItemInfo GetItemInfoByPoint(Point aPoint)
+        {
+            int index = m_listBox.IndexFromPoint(aPoint);
+            return index < 0 ? null : new ItemInfo(index);
+        }
+
+        public class ItemInfo
+        {
+            internal ItemInfo(int aIndex)
+            {
+                Index = aIndex;
+            }
+
+            public int Index { get; private set; }
+        }
+    }
+}
