@@ -73,7 +73,15 @@ namespace DevExpress.XtraEditors
             if (CustomItemDisplayText != null)
                 CustomItemDisplayText(this, textArgs);
 
-            var appearance = new AppearanceObject {Font = e.Font, ForeColor = e.ForeColor, BackColor = e.BackColor};
+            // Mono's DrawItemEventArgs gives no highlight back colour, so the selection colours are
+            // chosen here.
+            bool selected = (e.State & DrawItemState.Selected) != 0;
+            var appearance = new AppearanceObject
+            {
+                Font = Font,
+                ForeColor = selected ? SystemColors.HighlightText : ForeColor,
+                BackColor = selected ? SystemColors.Highlight : BackColor
+            };
             if (DrawItem != null)
                 DrawItem(this, new ListBoxDrawItemEventArgs(item, e.State, appearance));
 
