@@ -319,7 +319,7 @@ namespace QuabeVo
 							{
 								DataRow nextRow = nextRows[j];
 								if (ToString(row["path"]) == "")
-									row["path"] = row["from"];
+									row["path"] = row["from"] + " --> " + row["to"];
 								
 								row["path"] = ToString(row["path"]) + " --> " + ToString(nextRow["to"]);
 
