@@ -51,13 +51,16 @@ public class ZipTests : IDisposable
     [Fact]
     public void ZipOneFileAndUnzip()
     {
-        Write("keep.txt", "kept");
-        Write("other.txt", "other");
-        var zip = Path.Combine(dir, "one.zip");
-        cZip.Zip(zip, Path.Combine(dir, "keep.txt"));
-        var dst = Path.Combine(dir, "dst");
-        cZip.Unzip(zip, dst);
-        Assert.Equal(new[] { "keep.txt" }, Directory.GetFiles(dst).Select(Path.GetFileName));
+        foreach (var name in new[] { "keep.txt", "other.txt", "old_keep.txt", "keep.txt.bak", "keepXtxt", "letter (1).txt", "letter 1.txt", "notes;1.txt" })
+            Write(name, name);
+        foreach (var name in new[] { "keep.txt", "letter (1).txt", "notes;1.txt" })
+        {
+            var zip = Path.Combine(dir, name + ".zip");
+            cZip.Zip(zip, Path.Combine(dir, name));
+            var dst = Path.Combine(dir, "dst" + name);
+            cZip.Unzip(zip, dst);
+            Assert.Equal(new[] { name }, Directory.GetFiles(dst).Select(Path.GetFileName));
+        }
     }
 
     [Fact]

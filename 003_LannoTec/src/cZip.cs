@@ -20,8 +20,9 @@ namespace LannoTec
             {
                 ICSharpCode.SharpZipLib.Zip.FastZip sharpZipLibCompressor = new ICSharpCode.SharpZipLib.Zip.FastZip();
                 // Zips one file by using its folder as the source, no recursion, and its name as
-                // the filter.
-                sharpZipLibCompressor.CreateZip(ZipFile, System.IO.Path.GetDirectoryName(FileToZip), false, System.IO.Path.GetFileName(FileToZip));
+                // the filter: FastZip matches each ';'-separated regex against the whole path, so the
+                // name is escaped for both and anchored to the end and to the start or a separator.
+                sharpZipLibCompressor.CreateZip(ZipFile, System.IO.Path.GetDirectoryName(FileToZip), false, @"(^|[\\/])" + System.Text.RegularExpressions.Regex.Escape(System.IO.Path.GetFileName(FileToZip)).Replace(";", @"\;") + "$");
             }
 
             public static void Zip(string ZipFile, string SrcDir, bool Recurse, string Filter)
