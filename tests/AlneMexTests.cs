@@ -216,6 +216,13 @@ public class AlneMexTests
         cEvent allday = Ev(1, "Training", s.Date, 0);
         allday.allday = true;
         Assert.Equal(s.ToShortDateString() + " All Day: Training", allday.ToString());
+
+        DateTime f = s.AddHours(50);
+        Assert.Equal(s.ToShortDateString() + " " + s.ToShortTimeString() + "-" + f.ToShortDateString() + " " + f.ToShortTimeString() + ": Congress",
+            Ev(1, "Congress", s, 50).ToString());
+        allday = Ev(1, "Leave", s.Date, 48);
+        allday.allday = true;
+        Assert.Equal(s.ToShortDateString() + "-" + f.ToShortDateString() + " All Day: Leave", allday.ToString());
     }
 
     [Fact]

@@ -116,10 +116,10 @@ namespace AlneMex
             if (start.Date != finish.Date)
             {
                 x += "-" + finish.Date.ToShortDateString();
-                if (!allday) x += finish.ToShortTimeString();
+                if (!allday) x += " " + finish.ToShortTimeString();
                 else x += " All Day";
             }
-            if (!allday) x += "-" + finish.ToShortTimeString();
+            else if (!allday) x += "-" + finish.ToShortTimeString();
             else x += " All Day";
             x += ": " + description;
             return x;
