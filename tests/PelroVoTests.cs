@@ -58,8 +58,11 @@ public class PelroVoTests : IDisposable
     {
         using (var sms = Sms())
         {
-            Assert.False(sms.SendSMS("020 7946 0000", "Hi"));
-            Assert.Equal("Service is not configured to send messages to landlines", sms.LastError);
+            foreach (var landline in new[] { "020 7946 0000", "(020) 7946 0000", "+44 161 496 0000" })
+            {
+                Assert.False(sms.SendSMS(landline, "Hi"));
+                Assert.Equal("Service is not configured to send messages to landlines", sms.LastError);
+            }
             Assert.False(sms.SendSMS("abc", "Hi"));
             Assert.Equal("'abc' is not a valid number", sms.LastError);
             Assert.Empty(service.Sent);

@@ -67,7 +67,7 @@ namespace PelroVo
 
             if (!CanTextLandlines)
             {
-                if (m_countryCode == "44" && cSMSUtils.IsUKLandlineNumber(ToNumber))
+                if (m_countryCode == "44" && cSMSUtils.IsUKLandlineNumber(destNumInIntFormat))
                 {
                     m_lastError = "Service is not configured to send messages to landlines";
                     return false;
