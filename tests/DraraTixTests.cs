@@ -145,6 +145,13 @@ public class DraraTixTests : IDisposable
         Assert.Equal(7, panel.SelectedID);
         Assert.Equal(3, changed);
         Assert.Equal("Item 7", panel.SelectedName);
+
+        panel.ClearItems();
+        panel.RefreshData();
+        Assert.Equal(-1, panel.SelectedID);
+        Assert.Equal(4, changed);
+        Assert.Equal("", panel.SelectedName);
+        Assert.Equal("", panel.lbRecordName.Text);
     }
 
     [Fact]

@@ -63,6 +63,33 @@ namespace DevExpress.XtraEditors
             return new BaseListBoxViewInfo(this);
         }
 
+        protected override ObjectCollection CreateItemCollection()
+        {
+            return new ItemCollection(this);
+        }
+
+        /// <summary>
+        /// Clearing the items while one is selected raises SelectedIndexChanged, as the DevExpress
+        /// list box does when it drops the selection; Mono's collection raises nothing.
+        /// </summary>
+        private class ItemCollection : ObjectCollection
+        {
+            private readonly ListBoxControl m_owner;
+
+            public ItemCollection(ListBoxControl aOwner) : base(aOwner)
+            {
+                m_owner = aOwner;
+            }
+
+            public override void Clear()
+            {
+                bool hadSelection = m_owner.SelectedIndex >= 0;
+                base.Clear();
+                if (hadSelection)
+                    m_owner.OnSelectedIndexChanged(EventArgs.Empty);
+            }
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             if (e.Index < 0 || e.Index >= Items.Count)
