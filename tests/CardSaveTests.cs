@@ -75,6 +75,8 @@ public class CardSaveTests
         Assert.Empty((string[])r.ErrorDetails);
         Assert.Equal("AB1234", (string)r.AuthCode);
         Assert.Equal(1050m, (decimal)r.AmountReceived);
+        if (part == 9)
+            Assert.Contains("AmountReceived : 10.50" + Environment.NewLine, (string)r.ToString());
         Assert.Equal("VISA", r.CardType.ToString());
         Assert.Equal("Unknown", r.CardStartDateStatus.ToString());
         Assert.Equal("Unknown", r.CV2CheckResult.ToString());
@@ -82,6 +84,12 @@ public class CardSaveTests
 
         // Paying is for that one transaction only.
         Assert.False((bool)cs.ProcessTransaction(TransType(part, "Sale"), 10.50m, "ORD-3"));
+
+        // FenleRel's result text puts the point into the minor units, under 1.00 too.
+        BillingStandIn.PayNext("AB1235", CardType(part, "VISA"));
+        Assert.True((bool)cs.ProcessTransaction(TransType(part, "Sale"), 0.05m, "ORD-7"));
+        if (part == 9)
+            Assert.Contains("AmountReceived : 0.05" + Environment.NewLine, (string)cs.LastTransactionResult.ToString());
     }
 
     [Theory, InlineData(5), InlineData(9)]

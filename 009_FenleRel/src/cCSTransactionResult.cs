@@ -308,9 +308,9 @@ namespace FenleRel
           // A null value, such as a string property set to null after Clear, prints as an empty
           // value instead of failing.
           string szPropertyValue = oPropertyValue == null ? "" : oPropertyValue.ToString();
-          // Check for decimal places...
-          if ((szPropertyName == "AmountReceived") && (szPropertyValue.Length > 2))
-            szPropertyValue = szPropertyValue.Insert(szPropertyValue.Length - 2, ".");
+          // Check for decimal places: minor units padded to three digits, so 5 prints as 0.05
+          if (szPropertyName == "AmountReceived")
+            szPropertyValue = szPropertyValue.PadLeft(3, '0').Insert(Math.Max(szPropertyValue.Length, 3) - 2, ".");
           sb.AppendLine(szPropertyName + " : " + szPropertyValue);
         }
       }
