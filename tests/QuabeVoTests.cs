@@ -117,6 +117,27 @@ public class QuabeVoTests : IDisposable
     }
 
     [Fact]
+    public void GetCallHistorySearchesTheLocalRangeTheCallerGives()
+    {
+        // In London summer time (UTC+1), a range sent unconverted would be an hour late.
+        string tz = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Europe/London");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            AddCall("early", "early", "2026-05-03T23:20:00Z", "external", "in", "01632960001", "201", 5);
+            AddCall("late", "late", "2026-05-05T23:30:00Z", "external", "in", "01632960002", "201", 5);
+            var table = Client().GetCallHistory(new DateTime(2026, 5, 4), new DateTime(2026, 5, 6));
+            Assert.Equal(new[] { "early" }, table.Rows.Cast<DataRow>().Select(r => (string)r["callid"]));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", tz);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
+    [Fact]
     public void DownloadRecordingFollowsTheCallsLinkAndWritesTheWav()
     {
         AddHistory();

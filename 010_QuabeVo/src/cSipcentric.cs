@@ -515,9 +515,8 @@ namespace QuabeVo
 
 		private static string DateTimeToISO8601(DateTime dt)
 		{
-			// The local time is formatted as it stands and marked "Z" without being converted to
-			// UTC.
-			return dt.ToString("yyyy-MM-ddTHH:mm:ssZ");
+			// The local time is converted to UTC, which "Z" marks.
+			return dt.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
 		}
 
 		#endregion
