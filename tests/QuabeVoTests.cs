@@ -172,6 +172,10 @@ public class QuabeVoTests : IDisposable
         // Started off the test's synchronisation context, so the worker's events reach the thread pool.
         await Task.Run(() => me.StartListener());
         WaitFor(() => server.StreamCount == 1);
+        // A restart leaves one stream: the old one is closed and raises nothing.
+        await Task.Run(() => { me.StopListener(); me.StartListener(); });
+        WaitFor(() => server.StreamCount == 2);    // the stand-in drops a closed stream at its next write
+        Assert.True(Task.Run(() => me.GetCallHistory(DateTime.Today)).Wait(3000));
 
         var other = Client(202);
         other.Call("203");

@@ -554,6 +554,7 @@ namespace QuabeVo
 		}
 
 		private BackgroundWorker m_listenThread = null;
+		private HttpWebRequest m_listenRequest = null;
 		private StringBuilder m_listenData = new StringBuilder();
 		private Exception m_listenException = null;
 
@@ -596,6 +597,9 @@ namespace QuabeVo
 			{
 				if (m_listenThread.IsBusy)
 					m_listenThread.CancelAsync();
+				// Closes the stream at once instead of at its next character or timeout.
+				if (m_listenRequest != null)
+					m_listenRequest.Abort();
 
 				m_listenThread.Dispose();
 				m_listenThread = null;
@@ -609,7 +613,7 @@ namespace QuabeVo
 			if (m_listenThread == null)
 				return;
 
-			HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://pbx.sipcentric.com/api/v1/stream");
+			HttpWebRequest request = m_listenRequest = (HttpWebRequest)WebRequest.Create("https://pbx.sipcentric.com/api/v1/stream");
 			request.Credentials = m_Credentials;
 			HttpWebResponse response = (HttpWebResponse)request.GetResponse();
 
@@ -623,9 +627,9 @@ namespace QuabeVo
 						char[] cachebuff = new char[1];
 						int i = reader.Read(cachebuff, 0, 1);
 						// Events arrive one character at a time so that each closing brace can be
-						// checked at once. The loop ends when the stream closes, when the worker
-						// is cancelled, or when StopListener has cleared the worker.
-						while (i > 0 && !(m_listenThread == null || m_listenThread.CancellationPending))
+						// checked at once. The loop ends when the stream closes or when the worker
+						// running it is cancelled.
+						while (i > 0 && !((BackgroundWorker)sender).CancellationPending)
 						{
 							ReceivedChar(cachebuff[0]);
 							
@@ -681,7 +685,7 @@ namespace QuabeVo
         /// <param name="e">Progress Changed Event Data, userstate contains JSON Event Data</param>
         private void m_listenThread_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            if (OnGotEvent == null || m_listenThread == null)
+            if (OnGotEvent == null || sender != m_listenThread)
                 return;
 
             string sEvent = e.UserState.ToString();
@@ -698,10 +702,10 @@ namespace QuabeVo
 
         private void m_listenThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The drop is reported only for a timeout or other web error while the listener is
-            // still current. A stop requested by the caller clears the worker and so is not
-            // reported.
-            if (m_listenException != null && OnListenerDropped != null && m_listenThread != null)
+            // The drop is reported only for a timeout or other web error of the worker that is
+            // still current. A stop requested by the caller replaces or clears the worker and so
+            // is not reported.
+            if (m_listenException != null && OnListenerDropped != null && sender == m_listenThread)
             {
                 OnListenerDropped(this, m_listenException.Message);
             }
