@@ -310,7 +310,10 @@ namespace FenleRel
           string szPropertyValue = oPropertyValue == null ? "" : oPropertyValue.ToString();
           // Check for decimal places: minor units padded to three digits, so 5 prints as 0.05
           if (szPropertyName == "AmountReceived")
-            szPropertyValue = szPropertyValue.PadLeft(3, '0').Insert(Math.Max(szPropertyValue.Length, 3) - 2, ".");
+          {
+            szPropertyValue = szPropertyValue.PadLeft(3, '0');
+            szPropertyValue = szPropertyValue.Insert(szPropertyValue.Length - 2, ".");
+          }
           sb.AppendLine(szPropertyName + " : " + szPropertyValue);
         }
       }
