@@ -175,12 +175,14 @@ public class QuabeVoTests : IDisposable
         // A restart leaves one stream: the old one is closed and raises nothing.
         await Task.Run(() => { me.StopListener(); me.StartListener(); });
         WaitFor(() => server.StreamCount == 2);    // the stand-in drops a closed stream at its next write
-        Assert.True(Task.Run(() => me.GetCallHistory(DateTime.Today)).Wait(3000));
+        // Other requests go through while the listener runs (Mono's pool can take 2-3 s to answer).
+        Assert.True(Task.Run(() => me.GetCallHistory(DateTime.Today)).Wait(10000));
 
         var other = Client(202);
         other.Call("203");
         other.Call("201");
         WaitFor(() => { lock (events) return events.Count > 0; });
+        WaitFor(() => server.StreamCount == 1);    // writing the events found the old stream closed
         Thread.Sleep(300);
 
         var got = Assert.Single(events);

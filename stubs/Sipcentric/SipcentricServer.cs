@@ -56,7 +56,9 @@ namespace Stubs
                 HttpListenerContext ctx;
                 try { ctx = listener.GetContext(); }
                 catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(_ => Handle(ctx));
+                // A thread of its own: an event stream keeps its handler for as long as it is open,
+                // and on the pool it would hold back the requests and I/O queued behind it.
+                new Thread(() => Handle(ctx)) { IsBackground = true }.Start();
             }
         }
 
