@@ -202,5 +202,12 @@ public class QuabeVoTests : IDisposable
         await Task.Run(() => me.StartListener());
         WaitFor(() => dropped != null);
         Assert.False(me.IsListening);
+
+        // A stream that cannot be opened is a drop too.
+        dropped = null;
+        server.Dispose();
+        await Task.Run(() => me.StartListener());
+        WaitFor(() => dropped != null);
+        Assert.False(me.IsListening);
     }
 }

@@ -702,12 +702,13 @@ namespace QuabeVo
 
         private void m_listenThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The drop is reported only for a timeout or other web error of the worker that is
-            // still current. A stop requested by the caller replaces or clears the worker and so
-            // is not reported.
-            if (m_listenException != null && OnListenerDropped != null && sender == m_listenThread)
+            // The drop is reported for a timeout, a failed connection or any other error of the
+            // worker that is still current. A stop requested by the caller replaces or clears the
+            // worker and so is not reported.
+            Exception err = e.Error ?? m_listenException;
+            if (err != null && OnListenerDropped != null && sender == m_listenThread)
             {
-                OnListenerDropped(this, m_listenException.Message);
+                OnListenerDropped(this, err.Message);
             }
         }
 		#endregion
