@@ -631,7 +631,7 @@ namespace QuabeVo
 						// running it is cancelled.
 						while (i > 0 && !((BackgroundWorker)sender).CancellationPending)
 						{
-							ReceivedChar(cachebuff[0]);
+							ReceivedChar(cachebuff[0], (BackgroundWorker)sender);
 							
 							i = reader.Read(cachebuff, 0, 1);
 							// ReadTimeout is set again after every read, so the timeout counts
@@ -654,7 +654,8 @@ namespace QuabeVo
         /// Parses incoming from listener from each character/event in JSON
         /// </summary>
         /// <param name="AChar">Character/event in JSON</param>
-        private void ReceivedChar(char AChar)
+        /// <param name="AWorker">The worker reading the stream, which reports the event</param>
+        private void ReceivedChar(char AChar, BackgroundWorker AWorker)
         {
             m_listenData.Append(AChar);
 
@@ -672,7 +673,7 @@ namespace QuabeVo
                 {
                     int pos = sData.IndexOf("{");
                     string sEvent = sData.Substring(pos, sData.Length - pos);
-                    m_listenThread.ReportProgress(0, sEvent);
+                    AWorker.ReportProgress(0, sEvent);
                     m_listenData.Clear();
                 }
             }
