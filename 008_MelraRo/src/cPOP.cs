@@ -47,6 +47,10 @@ namespace MelraRo
         /// UIDs waiting to be downloaded. Each completed download takes the next one.
         /// </summary>
         Queue<string> m_downloadUids = new Queue<string>();
+        /// <summary>
+        /// Set while a download chain runs, so a further DownloadEmails only queues its UIDs.
+        /// </summary>
+        bool m_downloading = false;
 
         public cPOP()
         {
@@ -193,12 +197,19 @@ namespace MelraRo
         /// </summary>
         public void DownloadEmails(List<string> Uids)
         {
-            foreach (string Uid in Uids)
+            lock (m_downloadUids)
             {
-                if (!m_downloadUids.Contains(Uid))
+                foreach (string Uid in Uids)
                 {
-                    m_downloadUids.Enqueue(Uid);
+                    if (!m_downloadUids.Contains(Uid))
+                    {
+                        m_downloadUids.Enqueue(Uid);
+                    }
                 }
+
+                if (m_downloading)
+                    return;
+                m_downloading = true;
             }
 
             DownloadNext();
@@ -270,7 +281,16 @@ namespace MelraRo
         /// </summary>
         private void DownloadNext()
         {
-            if (m_downloadUids.Count == 0 || Cancelled == true)
+            string uid = null;
+            bool next;
+            lock (m_downloadUids)
+            {
+                next = m_downloading = m_downloadUids.Count > 0 && Cancelled == false;
+                if (next)
+                    uid = m_downloadUids.Dequeue();
+            }
+
+            if (!next)
             {
                 if (OnFinishedDownloading != null)
                     OnFinishedDownloading(this, new EventArgs());
@@ -281,13 +301,16 @@ namespace MelraRo
             try
             {
                 // The UID is dequeued before lookup, so a UID that fails is not retried. After a
-                // failure here no further download starts and OnFinishedDownloading is not raised.
-                int thisIndex = m_mbpop.GetMessageIndexFromUid(m_downloadUids.Dequeue());
+                // failure here no further download starts until DownloadEmails is called again,
+                // and OnFinishedDownloading is not raised.
+                int thisIndex = m_mbpop.GetMessageIndexFromUid(uid);
 
                 m_mbpop.BeginDownloadMessage(thisIndex, -1, new AsyncCallback(Download_Callback), null);
             }
             catch (Exception E)
             {
+                lock (m_downloadUids)
+                    m_downloading = false;
                 ReportException(E.Message, E);
             }
         }
