@@ -384,7 +384,9 @@ namespace TalnoNo
 
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 // Index must be below SourceImages.Images.Count, or the collection indexer throws.
-                g.DrawImage(SourceImages.Images[Index], 0, 0, Sz, Sz);
+                // The indexer hands back a copy, which is disposed once drawn.
+                using (Image src = SourceImages.Images[Index])
+                    g.DrawImage(src, 0, 0, Sz, Sz);
             }
 
             return img;
