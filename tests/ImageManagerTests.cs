@@ -37,11 +37,11 @@ public class ImageManagerTests
         // a second call at 48 gets the cached set instead of scaling again
         var cache = (System.Collections.Generic.Dictionary<string, ImageList>)typeof(cImageManager)
             .GetField("m_cachedImageLists", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(m);
-        var cached = cache["Color_48"];
+        var cached = cache["Color_48_FFFFFFFF"];
         var second = new ImageList();
-        m.InitImageList_Color(second, 48, Color.Red);
+        m.InitImageList_Color(second, 48, Color.White);
         Assert.Equal(89, second.Images.Count);
-        Assert.Same(cached, cache["Color_48"]);
+        Assert.Same(cached, cache["Color_48_FFFFFFFF"]);
         Assert.Equal(new Size(48, 48), cached.ImageSize);
     }
 

@@ -300,8 +300,8 @@ namespace TalnoNo
         
         /// <summary>
         /// Sz sets both sides of the square and must be a size that ImageList.ImageSize accepts (1
-        /// to 256). The images come from a per-size cache, so repeated calls at one size reuse a
-        /// single scaled set.
+        /// to 256). The images come from a cache by size and background, so repeated calls at one
+        /// size and BackColor reuse a single scaled set.
         /// </summary>
         public void InitImageList_Color(ImageList DestImgList, int Sz, Color? BackColor = null)
         {
@@ -332,11 +332,12 @@ namespace TalnoNo
         }
 
         /// <summary>
-        /// The key holds only the set name and the size. Every later call with that key gets the
-        /// list built with the first caller's BackColor. Entries are never removed.
+        /// The key holds the set name, the size and any BackColor, so each background gets a list
+        /// of its own. Entries are never removed.
         /// </summary>
         private ImageList GetCachedImageList(String CacheName, ImageList SourceImages, int Sz, Color? BackColor = null)
         {
+            if (BackColor.HasValue) CacheName += "_" + BackColor.Value.ToArgb().ToString("X8");
             if (this.m_cachedImageLists.ContainsKey(CacheName))
                 return this.m_cachedImageLists[CacheName];
 
