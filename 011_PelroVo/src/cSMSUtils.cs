@@ -69,10 +69,10 @@ namespace PelroVo
                 return "-1";
             }
             //if '+' is not specified at the beginning then one is added
-            if (Num.IndexOf('+') > 0)
+            if (Num.LastIndexOf('+') > 0)
             {
-                // IndexOf finds the first '+'. Any position above 0 means a '+' follows a digit,
-                // as in "44+20...", and the number is rejected.
+                // LastIndexOf finds the last '+'. Any position above 0 means a '+' follows a digit,
+                // as in "44+20..." or "+44+20...", and the number is rejected.
                 return "-1";
             }
 
