@@ -85,6 +85,8 @@ namespace PSWIA
         {
             foreach (string nextFile in m_Files)
             {
+                try { File.Delete(Path.ChangeExtension(nextFile, ".tmp")); }
+                catch (Exception) { }
                 if (File.Exists(nextFile))
                 {
                     try { File.Delete(nextFile); }
@@ -169,11 +171,12 @@ namespace PSWIA
                 foreach (object next in collectionWia)
                 {
                     // Each enumerated element is a raw COM object and must be wrapped as ItemClass
-                    // before Transfer can be called.
+                    // before Transfer can be called; the previous item's wrapper is released first.
+                    if (wiaItem != null) Marshal.ReleaseComObject(wiaItem);
                     wiaItem = (ItemClass)Marshal.CreateWrapperOfType(next, typeof(ItemClass));
 
-                    // GetTempFileName creates an empty .tmp file; only the renamed .bmp path is
-                    // recorded in m_Files, so CleanupFiles deletes only that path.
+                    // GetTempFileName creates an empty .tmp file, which keeps the name unique; the
+                    // renamed .bmp path is recorded in m_Files, and CleanupFiles deletes both.
                     String strFilePath = System.IO.Path.ChangeExtension(System.IO.Path.GetTempFileName(), ".bmp");
 
                     Cursor.Current = Cursors.WaitCursor;
@@ -196,8 +199,8 @@ namespace PSWIA
             }
             finally
             {
-                // Only the last item wrapper is still held here; earlier wrappers are overwritten
-                // by the loop without release.
+                // Only the last item wrapper is still held here; the loop released the earlier
+                // ones.
                 if (wiaItem != null) Marshal.ReleaseComObject(wiaItem);
                 if (collectionWia != null) Marshal.ReleaseComObject(collectionWia);
             }
@@ -211,12 +214,12 @@ namespace PSWIA
         }
 
         /// <summary>
-        /// Only exact type values are named; any other value, including one with extra bits set,
-        /// reads as "Device".
+        /// The type field is masked out of the value, so subtype bits do not hide it; any other
+        /// type reads as "Device".
         /// </summary>
         private string GetDevTypeName(WiaDevType value)
         {
-            switch (value)
+            switch (value & WiaDevType.Mask)
             {
                 case WiaDevType.Scanner:
                     return "Scanner";
