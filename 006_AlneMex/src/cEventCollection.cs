@@ -75,36 +75,36 @@ namespace AlneMex
         /// </summary>
         public void SyncWithGoogleCollection(cEventCollection GoogleEvents)
         {
-            foreach (cEvent geventy in GoogleEvents)
+            foreach (cEvent gevent in GoogleEvents)
             {
-                cEvent loc_event = this.FindFromGoogleEntryID(geventy.google_entry_id);
+                cEvent loc_event = this.FindFromGoogleEntryID(gevent.google_entry_id);
                 if (loc_event == null)
                 {
                     // A calendar event with no positive local id is new on the calendar side. One
                     // with a positive id but no local match is taken to have been removed locally.
-                    if (geventy.id <= 0)
+                    if (gevent.id <= 0)
                     {
                         // _EventID does not exist in this event collection, and has not been created in Outlook
                         // (entry in this collection should be created)
-                        loc_event = new cEvent(geventy);
+                        loc_event = new cEvent(gevent);
                         loc_event.EventState = eEventState.CreateNeeded;
                         this.Add(loc_event);
                     }
                     else
                     {
                         // The local event has probably been deleted. Entry in Google calendar should be deleted
-                        geventy.EventState = eEventState.DeleteNeeded;
+                        gevent.EventState = eEventState.DeleteNeeded;
                     }
                 }
-                else if (!loc_event.InSyncWith(geventy))
+                else if (!loc_event.InSyncWith(gevent))
                 {
                     // The newer updatedon wins. On a tie, the local copy is written back to the
                     // calendar.
-                    if (geventy.updatedon > loc_event.updatedon)
+                    if (gevent.updatedon > loc_event.updatedon)
                     {
                         // Record has been updated in Google, and needs updating in Local
                         long ev_id = loc_event.id;
-                        loc_event.CopyFrom(geventy);
+                        loc_event.CopyFrom(gevent);
                         // Restores the local id, which CopyFrom would otherwise overwrite.
                         loc_event.id = ev_id;
                         loc_event.EventState = eEventState.UpdatedNeeded;
@@ -118,8 +118,8 @@ namespace AlneMex
                         // Local effectively is a super-set of Google when sync is performed!
                         // If this is really a local modification, then Local.updated should be
                         // much more recent than Google's updated)
-                        geventy.CopyFrom(loc_event);
-                        geventy.EventState = eEventState.UpdatedNeeded;
+                        gevent.CopyFrom(loc_event);
+                        gevent.EventState = eEventState.UpdatedNeeded;
                         // Assuming all callers read EventState==writeback and updates Google accordingly!!
                     }
                 }
