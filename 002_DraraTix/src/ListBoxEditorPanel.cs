@@ -275,8 +275,8 @@ namespace DraraTix
             // it; a click on empty space keeps the selection.
             if (e.Button == MouseButtons.Right)
             {
-                var bits = lbxItems.GetViewInfo() as BaseListBoxViewInfo;
-                var itemInfo = bits.GetItemInfoByPoint(e.Location);
+                var viewInfo = lbxItems.GetViewInfo() as BaseListBoxViewInfo;
+                var itemInfo = viewInfo.GetItemInfoByPoint(e.Location);
                 
                 if (itemInfo != null)
                     lbxItems.SelectedIndex = itemInfo.Index;
