@@ -122,8 +122,8 @@ namespace DraraTix
         {
             Timer t = (Timer) sender;
             // Tag counts ticks; even counts paint red, odd counts restore the skin text colour.
-            int interval = (int) t.Tag;
-            if (interval%2 == 0)
+            int tickCount = (int) t.Tag;
+            if (tickCount%2 == 0)
             {
                 lbCaption.ForeColor = Color.Red;
             }
@@ -135,11 +135,11 @@ namespace DraraTix
                     skin.TranslateColor(GrayText ? SystemColors.GrayText : SystemColors.ControlText);
 
             }
-            t.Tag = interval + 1;
+            t.Tag = tickCount + 1;
 
             // Stops after the sixth tick (count 5, odd), so the label ends on its normal colour
             // after three red blinks over about three seconds.
-            if (interval == 5)
+            if (tickCount == 5)
             {
                 m_isFlashing = false;
                 t.Enabled = false;
