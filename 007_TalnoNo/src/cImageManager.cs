@@ -354,15 +354,13 @@ namespace TalnoNo
             imgList.TransparentColor = SourceImages.TransparentColor;
             imgList.ImageSize = new Size(Sz, Sz);
 
-            // GetHashCode on an enum returns its underlying value, so this bound is 185. The Count
-            // check stops the loop sooner for shorter sets: the 64 lists give 89 images (keys 000
-            // to 088).
-            for(int ix = 0; ix < ImageIndex.MAX_VALUE.GetHashCode(); ix++) {
+            // The bound is MAX_VALUE, 185. The Count check stops the loop sooner for shorter sets:
+            // the 64 lists give 89 images (keys 000 to 088).
+            for(int ix = 0; ix < (int)ImageIndex.MAX_VALUE; ix++) {
                 if (ix >= SourceImages.Images.Count)
                     break;
 
-                Bitmap img = (Bitmap)GetImage(SourceImages, ix, Sz, BackColor);
-                imgList.Images.Add(img);
+                imgList.Images.Add(GetImage(SourceImages, ix, Sz, BackColor));
             }
 
             this.m_cachedImageLists.Add(CacheName, imgList);
