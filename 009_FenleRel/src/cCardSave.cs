@@ -687,7 +687,7 @@ namespace FenleRel
                 m_lastTransactionResult.AuthCode = msg.AuthCode;
                 // A missing amount is reported as 0. The value is still in minor units here, so
                 // 1234 means 12.34 in a two-decimal currency.
-                m_lastTransactionResult.AmountReceived = (decimal) NullableIntToInt(msg.AmountReceived);
+                m_lastTransactionResult.AmountReceived = NullableIntToInt(msg.AmountReceived);
                 m_lastTransactionResult.CrossRef = msg.CrossReference;
                 // Without card type data, the card type, issuer, date-status and Luhn fields keep
                 // their cleared values.
