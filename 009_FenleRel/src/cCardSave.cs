@@ -264,8 +264,8 @@ namespace FenleRel
             }
             if (ExpiryYear.ToString().Length > 2)
             {
-                string str2 = ExpiryYear.ToString();
-                ExpiryYear = int.Parse(str2.Substring(str2.Length - 2, 2));
+                string str = ExpiryYear.ToString();
+                ExpiryYear = int.Parse(str.Substring(str.Length - 2, 2));
             }
             NullableInt ExpMon = new NullableInt(ExpiryMonth);
             NullableInt ExpYear = new NullableInt(ExpiryYear);
