@@ -87,8 +87,8 @@ namespace LannoTec
                 FileStream file = File.Create(FileName);
                 try
                 {
-                    byte[] data2 = new  byte[4096];
-                    StreamUtils.Copy(s, file, data2);
+                    byte[] buffer = new  byte[4096];
+                    StreamUtils.Copy(s, file, buffer);
                 }
                 catch (Exception e)
                 {
@@ -135,8 +135,8 @@ namespace LannoTec
                 dstream.Position = 0;
                 GZipInputStream s = new GZipInputStream(dstream);
                 MemoryStream strOut = new MemoryStream();
-                byte[] data2 = new  byte[4096];
-                StreamUtils.Copy(s, strOut, data2);
+                byte[] buffer = new  byte[4096];
+                StreamUtils.Copy(s, strOut, buffer);
                 strOut.Position = 0;
                 return strOut;
 
@@ -153,8 +153,8 @@ namespace LannoTec
                 { 
                     MemoryStream strOut = new MemoryStream();
                     GZipOutputStream s = new GZipOutputStream(strOut);
-                    byte[] data = new  byte[4096];
-                    StreamUtils.Copy(fstream, s, data);
+                    byte[] buffer = new  byte[4096];
+                    StreamUtils.Copy(fstream, s, buffer);
                     // Finish flushes the deflater and writes the gzip trailer without closing
                     // strOut; the length checks and the read below need the complete output.
                     s.Finish();
@@ -185,8 +185,8 @@ namespace LannoTec
                 { 
                     MemoryStream strOut = new MemoryStream();
                     GZipOutputStream s = new GZipOutputStream(strOut);
-                    byte[] data = new  byte[4096];
-                    StreamUtils.Copy(fstream, s, data);
+                    byte[] buffer = new  byte[4096];
+                    StreamUtils.Copy(fstream, s, buffer);
                     s.Finish();
                     if (fstream.Length == 0) throw(new Exception("The source text reads as zero bytes!"));
                     if (strOut.Length == 0) throw(new Exception("Compression resulted in zero length stream!"));
