@@ -18,10 +18,10 @@ public abstract class cSMSBase
 	protected bool m_canTextLandlines=false;
 	
 	//originator type, decides which originator value below is used
-	protected eSMSOriginatorType m_originatorType = 0;
+	protected eSMSOriginatorType m_originatorType = eSMSOriginatorType.Text11Chars;
 	
 	/// <summary>
-	/// Non-empty by default, so a type of 0 passes IsConfigured with only credentials set.
+	/// Non-empty by default, so a Text11Chars type passes IsConfigured with only credentials set.
 	/// </summary>
 	protected string m_originatorText = "unknown";
 	protected string m_originatorMobile="";
@@ -120,10 +120,9 @@ public abstract class cSMSBase
 			if ((m_username!="") && (m_password!=""))
 			{
 			
-				// The originator type is checked against 0 by number rather than by name, so a
-				// type of 0 needs OriginatorText; Email and MobileNum each need their own field.
+				// Text11Chars needs OriginatorText; Email and MobileNum each need their own field.
 				// Any other value never counts as configured.
-				if ( ((int)m_originatorType==0 && m_originatorText!="")  ||
+				if ( (m_originatorType == eSMSOriginatorType.Text11Chars && m_originatorText!="")  ||
 					(m_originatorType == eSMSOriginatorType.Email && m_originatorEmail!="" ) ||
 					(m_originatorType== eSMSOriginatorType.MobileNum && m_originatorMobile!=""))
 						return true;
